@@ -44,9 +44,7 @@ public class BonusManager : MonoBehaviour
 			{
 				transform.rotation = Quaternion.Euler(0, Random.Range(0,360), 0);
 				GameObject obj = Instantiate(bonus, transform.position, transform.rotation) as GameObject;
-				// Uses the quaternion's y component, not the Euler angle in degrees, as the orbit
-				// angle.
-				obj.transform.RotateAround(pipe.transform.position, new Vector3(0, 1, 0), transform.rotation.y);
+				obj.transform.RotateAround(pipe.transform.position, new Vector3(0, 1, 0), transform.eulerAngles.y);
 				timer = 0;
 			}
 		}

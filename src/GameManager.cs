@@ -111,6 +111,8 @@ public class GameManager : MonoBehaviour {
 				messageInfo += " PLEASE SUBMIT YOUR GOOGLE ACCOUNT ";
 			}
 		});
+		PlayerData.Load_Data();
+
 		// Checked right after the asynchronous Authenticate call, so on first launch this is
 		// usually still false and nothing is reported.
 		if(Social.localUser.authenticated)
@@ -124,9 +126,6 @@ public class GameManager : MonoBehaviour {
 		}
 
 
-		// Runs after the bestScore report above, so that report uses the value held before
-		// loading.
-		PlayerData.Load_Data();
 
 
 
@@ -405,12 +404,11 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// alpha starts at 0 in both directions, so a fade-out jumps to near zero on its first step
-	/// rather than fading from the current alpha.
+	/// alpha starts from the image's own alpha in both directions.
 	/// </summary>
 	IEnumerator tweenAlphaBg(bool minus, Image image, float maxValue, float speed, bool desactive = false)
 	{
-		float alpha = 0;
+		float alpha = image.color.a;
 
 		if(!minus)
 		{

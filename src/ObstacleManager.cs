@@ -466,12 +466,11 @@ public class ObstacleManager : MonoBehaviour {
         {
             rotationToPatterns += distanceBeetweenObstaclePattern;
         }
-        // Decrementing before the check means step 1 launches nothing.
-        patternIndex--;
         if (patternIndex != 0)
         {       
             launchObstacle(1, rotationDir * rotationToPatterns);
         }
+        patternIndex--;
         timer = 0;
 
     }
