@@ -131,8 +131,8 @@ public static class Scenes
 		countdown.tweenManagerForPopUpForAd = tween;
 		Ui("adButton", tween.popUpForAd.transform, 0, -200, typeof(Image), typeof(Button));
 		tween.scorePanel = Panel("scorePanel", canvas, w / 2, -h / 2, w / 2, h / 2);
-		Tagged<StatsText>("score", Ui("scoreText", tween.scorePanel.transform, 0, 150, typeof(Text)));
-		skip = Tagged<StatsText>("numberP", Ui("pillsText", tween.scorePanel.transform, 0, 0, typeof(Text)));
+		Tagged<StatsText>("score", Ui("panelScore", tween.scorePanel.transform, 0, 150, typeof(Text)));
+		skip = Tagged<StatsText>("numberP", Ui("panelPills", tween.scorePanel.transform, 0, 0, typeof(Text)));
 		Ui("skipButton", tween.scorePanel.transform, 0, -200, typeof(Image), typeof(Button));
 		tween.scorePanel.gameObject.SetActive(false);
 		tween.popUpNoLogin = Panel("popUpNoLogin", canvas, w / 2, h * 3 / 2, w / 2, h / 2);
@@ -179,8 +179,8 @@ public static class Scenes
 		Tagged<BacgroudScroller>("sky", Make("sky", null, 0, 0, 30, typeof(Renderer)));
 		Tagged<BacgroudScroller>("clouds", Make("clouds", null, 0, 40, 10));
 		Transform stairs = Make("stairs", null, 0, 0, 0, typeof(EscalierDown)).transform;
-		Make("ceiling", stairs, 0, 25, 0, typeof(Animator), typeof(AudioSource), typeof(explosionAppart)).GetComponent<AudioSource>().clip = Clip("explosion");
-		Tagged<explosionAppart>("plafondCiel", Make("skyCeiling", stairs, 0, 45, 0, typeof(Animator)));
+		Make("ceiling", stairs, 0, 22, 0, typeof(Animator), typeof(AudioSource), typeof(explosionAppart)).GetComponent<AudioSource>().clip = Clip("explosion");
+		Tagged<explosionAppart>("plafondCiel", Make("skyCeiling", stairs, 0, 30, 0, typeof(Animator)));
 		Make("light", stairs, 3, 2, 0, typeof(DestroyLight));
 		gameManager.aprtement = Make("building", null, 6, 0, 4, typeof(AppartDown));
 		PlaneteSelfRotate planet = Make("planet", Make("planetMother", null, -30, 40, 60).transform, 10, 0, 0).AddComponent<PlaneteSelfRotate>();

@@ -43,8 +43,9 @@ public class GEAnim : MonoBehaviour
 		if (elapsed < 0)
 			return;
 		elapsed += Time.deltaTime;
-		transform.position = Vector3.Lerp(from, to, elapsed / duration);
-		if (elapsed >= duration)
+		bool done = elapsed >= duration - 1e-4f;
+		transform.position = done ? to : Vector3.Lerp(from, to, elapsed / duration);
+		if (done)
 			elapsed = -1;
 	}
 }
