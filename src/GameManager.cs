@@ -283,8 +283,9 @@ public class GameManager : MonoBehaviour {
 				}
 			}
 
-			// Saved before zeroing so the speed can be restored after an extra life.
-			ObstacleMoove.saveDownSpeed = ObstacleMoove.DownSpeed;
+			// Saved before the first zeroing so the speed can be restored after an extra life.
+			if(ObstacleMoove.DownSpeed != 0)
+				ObstacleMoove.saveDownSpeed = ObstacleMoove.DownSpeed;
 			ObstacleMoove.DownSpeed = 0f;
 		}
 	}
