@@ -22,10 +22,10 @@ public class RunTests : Play
 	}
 
 	[Fact]
-	public void CeilingsExplodeAndTheSkyCeilingTakesTheRunThroughGoToSky()
+	public void SceneryFallsCeilingsExplodeAndTheSkyCeilingTakesTheRunThroughGoToSky()
 	{
 		StartRun();
-		Vector3 camera = Camera.main.transform.localPosition;
+		Vector3 camera = Camera.main.transform.localPosition, planet = Named("planet").transform.position;
 		Safe(2);
 		Assert.Contains("sound: explosion", output.ToString());
 		Assert.True(Named("ceiling").GetComponent<Animator>().GetBool("explode"));
@@ -37,6 +37,9 @@ public class RunTests : Play
 		Safe(2);
 		Assert.Equal("run", GameManager.state);
 		Assert.True(ObstacleManager.canPop);
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "light");
+		Assert.True(Named("building").transform.position.y < -5);
+		Assert.NotEqual(planet, Named("planet").transform.position);
 	}
 
 	[Fact]
