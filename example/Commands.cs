@@ -94,14 +94,18 @@ public static class Commands
 	static string Content(GameObject o)
 	{
 		List<string> parts = new List<string>();
-		if (o.GetComponent<Text>() != null)
-			parts.Add("\"" + o.GetComponent<Text>().text.Replace('\n', ' ').Trim() + "\"" + Alpha(o.GetComponent<Text>()));
-		if (o.GetComponent<TextMesh>() != null)
-			parts.Add("\"" + o.GetComponent<TextMesh>().text + "\"");
-		if (o.GetComponent<Scrollbar>() != null)
-			parts.Add("size " + o.GetComponent<Scrollbar>().size.ToString("0.00"));
-		if (o.GetComponent<Image>() != null)
-			parts.Add("fill " + o.GetComponent<Image>().fillAmount.ToString("0.00") + Alpha(o.GetComponent<Image>()));
+		Text text = o.GetComponent<Text>();
+		TextMesh mesh = o.GetComponent<TextMesh>();
+		Scrollbar bar = o.GetComponent<Scrollbar>();
+		Image image = o.GetComponent<Image>();
+		if (text != null)
+			parts.Add("\"" + text.text.Replace('\n', ' ').Trim() + "\"" + Alpha(text));
+		if (mesh != null)
+			parts.Add("\"" + mesh.text + "\"");
+		if (bar != null)
+			parts.Add("size " + bar.size.ToString("0.00"));
+		if (image != null)
+			parts.Add("fill " + image.fillAmount.ToString("0.00") + Alpha(image));
 		return string.Concat(parts.Select(part => " " + part));
 	}
 

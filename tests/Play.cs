@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -48,6 +49,7 @@ public abstract class Play : IDisposable
 	protected static T Find<T>() { return Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null); }
 	protected static bool MovedIn(GEAnim anim) { return anim.transform.position == anim.m_MoveIn.EndPos; }
 	protected static bool MovedOut(GEAnim anim) { return anim.transform.position == anim.m_MoveOut.EndPos; }
+	protected static List<ObstacleMoove> Obstacles() { return Engine.Objects.Select(o => o.GetComponent<ObstacleMoove>()).Where(o => o != null).ToList(); }
 	protected static Vector3 PlayerAt { get { return Scenes.player.transform.position; } }
 
 	protected void StartRun()
@@ -71,7 +73,7 @@ public abstract class Play : IDisposable
 	{
 		for (int i = 0; i < seconds * 60; i++)
 		{
-			foreach (ObstacleMoove obstacle in Engine.Objects.Select(o => o.GetComponent<ObstacleMoove>()).Where(o => o != null).ToArray())
+			foreach (ObstacleMoove obstacle in Obstacles())
 			{
 				obstacle.gameObject.SetActive(false);
 				UnityEngine.Object.Destroy(obstacle.gameObject);

@@ -12,8 +12,6 @@ public class RuleTests : Play
 {
 	const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 
-	static List<ObstacleMoove> Obstacles() { return Engine.Objects.Select(o => o.GetComponent<ObstacleMoove>()).Where(o => o != null).ToList(); }
-
 	[Fact]
 	public void DifficultyStepsAtEachTimerDifThreshold()
 	{
