@@ -43,19 +43,19 @@ public class explosionAppart : MonoBehaviour {
             // higher ones from resetting the state.
             if (transform.tag == "plafondCiel")
             {
-                if (transform.position.y < -18)
+                if (transform.position.y < -20)
                 {
-                    GameManager.state = "run";
-                    ObstacleManager.canPop = true;
+                    Destroy(gameObject);
                     return;
                 }
             }
 
             if (transform.tag == "plafondCiel")
             {
-                if (transform.position.y < -20)
+                if (transform.position.y < -18)
                 {
-                    Destroy(gameObject);
+                    GameManager.state = "run";
+                    ObstacleManager.canPop = true;
                     return;
                 }
             }

@@ -37,7 +37,7 @@ public class RunTests : Play
 		Safe(2);
 		Assert.Equal("run", GameManager.state);
 		Assert.True(ObstacleManager.canPop);
-		Assert.DoesNotContain(Engine.Objects, o => o.name == "light");
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "light" || o.name == "skyCeiling");
 		Assert.True(Named("building").transform.position.y < -5);
 		Assert.NotEqual(planet, Named("planet").transform.position);
 	}
