@@ -41,8 +41,8 @@ public class Multiplicateur : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Exact equality works because every path that reaches the top clamps to exactly 95.
-        if (jaugeSize == 95)
+        // A fill can pass 95 by less than one frame's drain, so reaching or passing it counts.
+        if (jaugeSize >= 95)
         {
             // Level-up caps the multiplier at 6; at 6 the gauge stays full until the drain pulls
             // it below 95.

@@ -386,8 +386,11 @@ public class ObstacleManager : MonoBehaviour {
         {
             rotationToPatterns += 35;
         }
+        if (patternIndex != 0)
+        {
+            launchObstacle(3, (rotationDir * rotationToPatterns));
+        }
         patternIndex--;
-        launchObstacle(3, (rotationDir * rotationToPatterns));
         timer = 0;
     }
 
@@ -485,7 +488,7 @@ public class ObstacleManager : MonoBehaviour {
         // && binds tighter than ||, so number 4 enters whatever canRotate is.
         if (canRotate && number == 3 || number == 4)
         {
-            if (Random.Range(0, 2) > 1)
+            if (Random.Range(0, 2) >= 1)
                 number = 1;
             else
                 canRotate = false;

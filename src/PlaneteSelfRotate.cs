@@ -10,7 +10,7 @@ public class PlaneteSelfRotate : MonoBehaviour {
     
     // Use this for initialization
     void Start() {
-        if (transform.parent.gameObject != null)
+        if (transform.parent != null)
             planeteMother = transform.parent.gameObject;
     }
 
