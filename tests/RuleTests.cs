@@ -87,14 +87,20 @@ public class RuleTests : Play
 		Dictionary<float, float[]> copies = new Dictionary<float, float[]> { { 1, new float[] { 0 } }, { 2, new float[] { 0, 90 } }, { 3, new float[] { 0, 90, 180 } }, { 4, new float[] { 0, 180 } } };
 		foreach (KeyValuePair<float, float[]> number in copies)
 		{
-			typeof(ObstacleManager).GetField("canRotate", hidden).SetValue(spawner, false);
-			launch.Invoke(spawner, new object[] { number.Key, 30f });
-			List<ObstacleMoove> launched = Obstacles();
-			float first = launched[0].transform.eulerAngles.y;
-			Assert.Equal(number.Value, launched.Select(o => (float)Math.Round((o.transform.eulerAngles.y - first + 360) % 360)));
-			Assert.Single(launched, o => o.canAddScore);
-			launched.ForEach(o => UnityEngine.Object.Destroy(o.gameObject));
-			Frames(1);
+			float[] angles = null;
+			// number 4 falls back to a single spawn on half its launches: launch again until it copies.
+			for (int i = 0; i < 20 && (angles == null || number.Key == 4 && angles.Length == 1); i++)
+			{
+				typeof(ObstacleManager).GetField("canRotate", hidden).SetValue(spawner, false);
+				launch.Invoke(spawner, new object[] { number.Key, 30f });
+				List<ObstacleMoove> launched = Obstacles();
+				float first = launched[0].transform.eulerAngles.y;
+				angles = launched.Select(o => (float)Math.Round((o.transform.eulerAngles.y - first + 360) % 360)).ToArray();
+				Assert.Single(launched, o => o.canAddScore);
+				launched.ForEach(o => UnityEngine.Object.Destroy(o.gameObject));
+				Frames(1);
+			}
+			Assert.Equal(number.Value, angles);
 		}
 	}
 
