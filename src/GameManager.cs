@@ -117,7 +117,7 @@ public class GameManager : MonoBehaviour {
 		// usually still false and nothing is reported.
 		if(Social.localUser.authenticated)
 		{
-			Social.ReportScore((int)Mathf.RoundToInt(bestScore), "YOUR_LEADERBOARD_ID", (bool success) => {
+			Social.ReportScore(Mathf.RoundToInt(bestScore), "YOUR_LEADERBOARD_ID", (bool success) => {
 				if(success)
 				{
 					messageInfo = "Defeate ; Your bestscore score is on leaderboard ";
@@ -274,7 +274,7 @@ public class GameManager : MonoBehaviour {
 				bestScore = score;
 				if(Social.localUser.authenticated)
 				{
-					Social.ReportScore((int)Mathf.RoundToInt(bestScore), "YOUR_LEADERBOARD_ID", (bool success) => {
+					Social.ReportScore(Mathf.RoundToInt(bestScore), "YOUR_LEADERBOARD_ID", (bool success) => {
 						if(success)
 						{
 							messageInfo = "Defeate ; Your bestscore score is on leaderboard ";

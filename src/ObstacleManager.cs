@@ -56,11 +56,11 @@ public class ObstacleManager : MonoBehaviour {
 
                 // The integer overload excludes the max, so this is 1 to 9; at difficulty 2 a
                 // spawn rotates 2 times in 9.
-                luckForRot = Mathf.Round(Random.Range(1, 10));
+                luckForRot = Random.Range(1, 10);
                 if (luckForRot <= GameManager.difficulty && GameManager.difficulty > 1)
                 {
                     canRotate = true;
-                    if (Mathf.RoundToInt(Random.Range(0, 2)) == 1)
+                    if (Random.Range(0, 2) == 1)
                     {
                         rotationDir = 1;
                     }
@@ -108,7 +108,7 @@ public class ObstacleManager : MonoBehaviour {
 
                 // 0 to 24: each pattern value has a 1 in 25 chance when its difficulty gate
                 // passes; anything else spawns a plain obstacle.
-                luck = Mathf.Round(Random.Range(0, 25));
+                luck = Random.Range(0, 25);
                 
                 // Pattern 1: fast singles, each a random 55 to 64 degrees past the last.
                 if (luck == 1 && GameManager.difficulty >= 0.5)
@@ -480,7 +480,7 @@ public class ObstacleManager : MonoBehaviour {
 
 	/// <summary>
 	/// number 0 or 1 spawns one obstacle, 2 adds a copy at 90°, 3 adds copies at 90° and 180°, and
-	/// 4 adds only the 180° copy. Only the first copy can add score.
+	/// 4 adds only the 180° copy. Only the first obstacle can add score.
 	/// </summary>
 	void launchObstacle(float number, float rotationToPatterns)
 	{
@@ -510,19 +510,19 @@ public class ObstacleManager : MonoBehaviour {
             gameObject.transform.Rotate (new Vector3 (0, rotationToPatterns, 0));
         else
             gameObject.transform.rotation = Quaternion.Euler(0, rotationToPatterns, 0);
-        GameObject secondObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
-        ObstacleMoove firstRota = secondObstacle.GetComponent<ObstacleMoove>();
+        GameObject firstObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
+        ObstacleMoove firstRota = firstObstacle.GetComponent<ObstacleMoove>();
         
         firstRota.canRotate = canRotate;
         firstRota.rotationDirection = rotationDir;
-		secondObstacle.transform.SetParent(Stage.transform);
+		firstObstacle.transform.SetParent(Stage.transform);
 
 
 		if (number >= 2 && number < 4)
   			{
-		GameObject thirdObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
+		GameObject secondObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
 
-                ObstacleMoove secondRota =  thirdObstacle.GetComponent<ObstacleMoove>();
+                ObstacleMoove secondRota =  secondObstacle.GetComponent<ObstacleMoove>();
             
             secondRota.canRotate = canRotate;
                 secondRota.canAddScore = false;
@@ -530,23 +530,23 @@ public class ObstacleManager : MonoBehaviour {
                secondRota.rotationDirection = rotationDir;
                
                 
-                thirdObstacle.transform.Rotate(new Vector3 (0, 90, 0));
-  		thirdObstacle.transform.SetParent(Stage.transform);
+                secondObstacle.transform.Rotate(new Vector3 (0, 90, 0));
+  		secondObstacle.transform.SetParent(Stage.transform);
   			}
       if (number == 3 || number == 4)
       {
             // Clearing canRotate here leaves the 180° copy and later launches non-rotating until a
             // new roll sets it.
             canRotate = false;
-                GameObject fourthObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
-              ObstacleMoove thirdRota =  fourthObstacle.GetComponent<ObstacleMoove>();
+                GameObject thirdObstacle = Instantiate(ObstacleToInstantiate, transform.position, transform.rotation) as GameObject;
+              ObstacleMoove thirdRota =  thirdObstacle.GetComponent<ObstacleMoove>();
           
             thirdRota.canRotate = canRotate;
                 thirdRota.rotationDirection = rotationDir;
              thirdRota.canAddScore = false;
               
-                fourthObstacle.transform.Rotate(new Vector3 (0, 180, 0));     
-            fourthObstacle.transform.SetParent(Stage.transform);
+                thirdObstacle.transform.Rotate(new Vector3 (0, 180, 0));     
+            thirdObstacle.transform.SetParent(Stage.transform);
   				}
 	}
 }
