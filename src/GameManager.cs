@@ -69,7 +69,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	void Start()
 	{
-		buttonQuit.transform.position = new Vector3 (Screen.width * 0.92f, 0 + Screen.height * 0.05f, 0);
+		buttonQuit.transform.position = new Vector3 (Screen.width * 0.92f, Screen.height * 0.05f, 0);
 
 		defeatTimerCallOneTime = true;
 		getLucky = true;
@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour {
 	{
 		
 		// Scaling to zero hides the menu buttons without disabling them.
-		button.transform.localScale = new Vector3(0, -0, -0);
+		button.transform.localScale = Vector3.zero;
 		yield return null;
 	}
 

@@ -150,12 +150,10 @@ public class Multiplicateur : MonoBehaviour
 
     IEnumerator downJaugeCorrots(float value2)
     {
-        float toUp = 0.0f;
         // Falls fast, at 90 units per second, then snaps to exactly 33 so overshoot below it is
         // undone.
         while (jaugeSize > 33)
         {
-            toUp += 220.0f * Time.deltaTime;
             jaugeSize -= 90 * Time.deltaTime;
             multiplicateur.size = jaugeSize / 100;
             yield return 0;

@@ -13,8 +13,7 @@ public class PlayerData {
 	{
 		// File.Create replaces any previous save.
 		FileStream file = File.Create (Application.persistentDataPath + "/player_Info.data");
-		Data data;
-		data = new Data();
+		Data data = new Data();
 		data.score = GameManager.bestScore;
 		data.totalTimePlayed = GameManager.totalTimePlayed;
 		data.numberOfGames = GameManager.numberOfGames;
