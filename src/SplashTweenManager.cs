@@ -22,10 +22,10 @@ public class SplashTweenManager : MonoBehaviour
     public AudioClip openCurtains;
     public AudioSource BGMSource;
     private string splashState = "logo1";
-    private bool canPass = true;
-    private bool canPass2 = true;
-    private bool canPass3 = true;
-    private bool canPass4 = true;
+    private bool canShowTitle = true;
+    private bool canCloseCurtains = true;
+    private bool canHideLogo = true;
+    private bool canShowLogo = true;
     public Scrollbar jauge;
     public GameObject grandMa;
     public GEAnim roueBlanche;
@@ -54,37 +54,37 @@ public class SplashTweenManager : MonoBehaviour
     void Update()
     {
         timer += Time.deltaTime;
-        // Each canPass flag makes its stage run exactly once while the timer keeps counting.
-        if (timer >= 0.5f && canPass4)
+        // Each stage flag makes its stage run exactly once while the timer keeps counting.
+        if (timer >= 0.5f && canShowLogo)
         {
             roueNoir.MoveIn(eGUIMove.SelfAndChildren);
             roueBlanche.MoveIn(eGUIMove.SelfAndChildren);
             logo.MoveIn(eGUIMove.SelfAndChildren);
 			BGMSource.PlayOneShot (jingle);
-            canPass4 = false;
+            canShowLogo = false;
 
         }
-        if (timer >= 4.0f && canPass3)
+        if (timer >= 4.0f && canHideLogo)
         {
 			cacheMisere.MoveOut(eGUIMove.SelfAndChildren);
             roueNoir.MoveOut(eGUIMove.SelfAndChildren);
             roueBlanche.MoveOut(eGUIMove.SelfAndChildren);
             logo.MoveOut(eGUIMove.SelfAndChildren);
             splashState = "log";
-            canPass3 = false;
+            canHideLogo = false;
 			BGMSource.Play ();
         }
         // This shares the 4 s threshold with the block above; the else branch is only checked
-        // while canPass stays false.
-        if (timer >= 4.0f && canPass)
+        // while canShowTitle stays false.
+        if (timer >= 4.0f && canShowTitle)
         {
             StartCoroutine(goGrandMa());
             particles.SetActive(true);
             topTitle.MoveIn(eGUIMove.SelfAndChildren);
             splashState = "title";
-            canPass = false;
+            canShowTitle = false;
         }
-        else if (timer >= 20.0f && canPass2)
+        else if (timer >= 20.0f && canCloseCurtains)
         {
             StartCoroutine(fadeOut());
             source.PlayOneShot(closeCurtains, 1.0f);
@@ -95,7 +95,7 @@ public class SplashTweenManager : MonoBehaviour
             rideau3.m_MoveIn.EndPos = UpRideauReplace.uprideaureplace;
             rideau3.MoveIn(eGUIMove.Self);
             splashState = "logo2";
-            canPass2 = false;
+            canCloseCurtains = false;
         }
     }
     public void loadLevelGame()

@@ -29,10 +29,10 @@ public class StatsText : MonoBehaviour
         if (canDisplay && gameObject.tag == "statsTime")
         {
             // Pads each part to two digits, e.g. 3725 s shows as "01 : 02 : 05".
-            string value = string.Empty + Mathf.Floor(GameManager.totalTimePlayed % 60);
-            if (value.Length < 2)
+            string seconde = string.Empty + Mathf.Floor(GameManager.totalTimePlayed % 60);
+            if (seconde.Length < 2)
             {
-                value = "0" + value;
+                seconde = "0" + seconde;
             }
             string minute = string.Empty + Mathf.Floor((GameManager.totalTimePlayed / 60) % 60);
             if (minute.Length < 2)
@@ -46,7 +46,7 @@ public class StatsText : MonoBehaviour
             }
             if (gameObject.tag == "statsTime")
             {
-                gameObject.GetComponent<Text>().text = heure + " : " + minute + " : " + value;
+                gameObject.GetComponent<Text>().text = heure + " : " + minute + " : " + seconde;
             }
             canDisplay = false;
         }

@@ -6,7 +6,7 @@ public class jaugeForAd : MonoBehaviour {
 	public Image jauge;
 	public Image oscillo;
 	public TweenManager tweenManagerForPopUpForAd;
-	private float timerDeafeat = 0;
+	private float timerDefeat = 0;
 	private bool stopAfterOnTime = true;
 	private bool canStartOscillo = true;
 	private float oscilloSpeed = 1;
@@ -22,11 +22,11 @@ public class jaugeForAd : MonoBehaviour {
 	void Update() {
 
 		if (GameManager.defeat) {
-			timerDeafeat += Time.deltaTime;
+			timerDefeat += Time.deltaTime;
 		}
 		// Starts the drain only once, and only after more than one second has passed since defeat;
 		// the flag keeps later frames from setting candDownJauge again.
-		if(timerDeafeat > 1 && StopUpdateTheBoolCanDownJauge)
+		if(timerDefeat > 1 && StopUpdateTheBoolCanDownJauge)
 		{
 			StopUpdateTheBoolCanDownJauge = false;
 			candDownJauge = true;
